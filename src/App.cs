@@ -25,12 +25,12 @@ namespace TordeRa
             var ex = e.ExceptionObject as Exception;
             if (ex == null)
             {
-                MessageBox.Show(Resources.App_Ex_null, "null Exception", MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show(TordeRa.Properties.Resources.App_Ex_null, "null Exception", MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
             var n = ex.TargetSite.Name;
             var m = ex.Message;
-            MessageBox.Show(string.Format(Resources.App_Ex_CurrentDom, n, m), "UnhandledException", MessageBoxButton.OK,
+            MessageBox.Show(string.Format(TordeRa.Properties.Resources.App_Ex_CurrentDom, n, m), "UnhandledException", MessageBoxButton.OK,
                 MessageBoxImage.Error);
             // Exit code 0 is used even on this fatal path; a domain-level exception cannot be
             // marked handled, so the process ends here.
@@ -41,7 +41,7 @@ namespace TordeRa
         {
             var n = e.Exception.TargetSite.Name;
             var m = e.Exception.Message;
-            var res = MessageBox.Show(string.Format(Resources.App_Ex_Dispatcher, n, m), "DispatcherUnhandledException", MessageBoxButton.YesNo,
+            var res = MessageBox.Show(string.Format(TordeRa.Properties.Resources.App_Ex_Dispatcher, n, m), "DispatcherUnhandledException", MessageBoxButton.YesNo,
                 MessageBoxImage.Warning);
             if (res == MessageBoxResult.Yes)
             {
@@ -57,7 +57,7 @@ namespace TordeRa
             // AggregateException.
             var n = e.Exception.InnerException.TargetSite.Name;
             var m = e.Exception.InnerException.Message;
-            var res = MessageBox.Show(string.Format(Resources.App_Ex_Task, n, m), "UnobservedTaskException", MessageBoxButton.YesNo,
+            var res = MessageBox.Show(string.Format(TordeRa.Properties.Resources.App_Ex_Task, n, m), "UnobservedTaskException", MessageBoxButton.YesNo,
                 MessageBoxImage.Warning);
             if (res == MessageBoxResult.Yes)
             {
