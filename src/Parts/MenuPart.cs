@@ -528,9 +528,7 @@ namespace TordeRa.Parts
                                 FEncType = TordeRaMain.Instance.FileItems[i].BOM ? "Unicode (UTF-32BE/BOM)" : "Unicode (UTF-32BE)";
                                 break;
                             case 51932:
-                                // This label starts with a tab character, unlike the other
-                                // encoding labels.
-                                FEncType = "\t日本語 (EUC)";
+                                FEncType = "日本語 (EUC)";
                                 break;
                             case 65000:
                                 FEncType = "Unicode (UTF-7/BOM)";

@@ -240,16 +240,16 @@ namespace TordeRa.Parts
               ReplacePart.HadCancel = true;
             return;
           }
+          // Integer percent, for example 3 of 8 gives 300/8 = 37, then 37*100/100 = 37. The taskbar
+          // value needs 0..1, so 3700/10000.0 = 0.37.
+          ProgWindowMain.Instance.ProgressBar1 = FCnt * 100 / FsCount * 100 / 100;
+          TordeRaMain.Instance.TbarItemInfo_Value = FCnt * 100 / FsCount * 100 / 10000.0;
+          string str2 = P.Resources.PrgW_Rep_Txt1 + " [ " + FCnt.ToString() + " / " + FsCount.ToString() + " ](" + (FCnt * 100 / files.Count * 100 / 100).ToString() + "%)";
+          ProgWindowMain.Instance.TBlock1 = str2;
+          ProgWindowMain.Instance.TBlock2 = P.Resources.PrgW_Rep_Txt2 + " " + item.FName;
+          // A processed file is removed from the list, so only untouched files remain afterwards.
+          TordeRaMain.Instance.FileItems.RemoveAt(TordeRaMain.Instance.FileItems.FindIndex((Predicate<FileItem>) (x => x.Equals((object) item))));
         }
-        // Integer percent, for example 3 of 8 gives 300/8 = 37, then 37*100/100 = 37. The taskbar
-        // value needs 0..1, so 3700/10000.0 = 0.37.
-        ProgWindowMain.Instance.ProgressBar1 = FCnt * 100 / FsCount * 100 / 100;
-        TordeRaMain.Instance.TbarItemInfo_Value = FCnt * 100 / FsCount * 100 / 10000.0;
-        string str2 = P.Resources.PrgW_Rep_Txt1 + " [ " + FCnt.ToString() + " / " + FsCount.ToString() + " ](" + (FCnt * 100 / files.Count * 100 / 100).ToString() + "%)";
-        ProgWindowMain.Instance.TBlock1 = str2;
-        ProgWindowMain.Instance.TBlock2 = P.Resources.PrgW_Rep_Txt2 + " " + item.FName;
-        // A processed file is removed from the list, so only untouched files remain afterwards.
-        TordeRaMain.Instance.FileItems.RemoveAt(TordeRaMain.Instance.FileItems.FindIndex((Predicate<FileItem>) (x => x.Equals((object) item))));
       });
       ProgWindowMain.Instance.ProgressBar1 = 0;
       TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.None;

@@ -58,6 +58,10 @@ namespace TordeRa.View
             if (Properties.Settings.Default.ExtsnsCollection is object) { AddColl(TordeRaCfg.ExtsnsCollection, Properties.Settings.Default.ExtsnsCollection); }
             if (Properties.Settings.Default.SearchWordsCollection is object) { AddColl(TordeRaCfg.SearchWordsCollection, Properties.Settings.Default.SearchWordsCollection); }
             if (Properties.Settings.Default.ReplaceWordsCollection is object) { AddColl(TordeRaCfg.ReplaceWordsCollection, Properties.Settings.Default.ReplaceWordsCollection); }
+            TordeRaCfg.DirText = Properties.Settings.Default.DirText;
+            TordeRaCfg.ExtsnText = Properties.Settings.Default.ExtsnText;
+            TordeRaCfg.SearchWord = Properties.Settings.Default.SearchWord;
+            TordeRaCfg.ReplaceWord = Properties.Settings.Default.ReplaceWord;
 
             TordeRaCfg.FAttR = M_F_ChkFAttR.IsChecked = Properties.Settings.Default.Chk_AttrR;
             TordeRaCfg.FAttH = M_F_ChkFAttH.IsChecked = Properties.Settings.Default.Chk_AttrH;
@@ -131,8 +135,8 @@ namespace TordeRa.View
         // MainWindow-Closing
         private void MWindow_Closing(object sender, CancelEventArgs e)
         {
-            // Every setting is written back on each close, including DirText, ExtsnText,
-            // SearchWord, ReplaceWord and Chk_Backup, which are not restored at start-up here.
+            // Every setting is written back on each close and restored by STT at the next start,
+            // except Chk_Backup: STT turns the backup on at every start.
             Properties.Settings.Default.STYLE_COLOR = TordeRaCfg.STYLE_COLOR;
             Properties.Settings.Default.DirsCollection = TordeRaCfg.DirsCollection;
             Properties.Settings.Default.DirText = TordeRaCfg.DirText;
