@@ -5,6 +5,7 @@ using System.Windows.Input;
 using TordeRa.Common;
 using TordeRa.Parts;
 using TordeRa.Properties;
+using TordeRa.Utilitys;
 using TordeRa.View;
 
 namespace TordeRa.Hookup
@@ -87,6 +88,15 @@ namespace TordeRa.Hookup
         public ICommand VerInfo => _verInfo
             ?? (_verInfo = new RelayCommand<MainWindow>(
                 param => MessageBox.Show(param, menuPart.VerInfo(), Resources.Menu_Help_About, MessageBoxButton.OK, MessageBoxImage.Information),
+                param => true));
+
+        /// <summary>
+        /// The Style menu's items name their colour in CommandParameter.
+        /// </summary>
+        private ICommand _changeStyleColor;
+        public ICommand ChangeStyleColor => _changeStyleColor
+            ?? (_changeStyleColor = new RelayCommand<string>(
+                param => SelectBrush.Current.ChangeStyleColor(param),
                 param => true));
     }
 }
