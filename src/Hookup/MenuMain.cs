@@ -91,6 +91,15 @@ namespace TordeRa.Hookup
                 param => true));
 
         /// <summary>
+        /// The Language menu's items name their culture in CommandParameter.
+        /// </summary>
+        private ICommand _changeCulture;
+        public ICommand ChangeCulture => _changeCulture
+            ?? (_changeCulture = new RelayCommand<string>(
+                param => ResourceService.Current.ChangeCulture(param),
+                param => true));
+
+        /// <summary>
         /// The Style menu's items name their colour in CommandParameter.
         /// </summary>
         private ICommand _changeStyleColor;
