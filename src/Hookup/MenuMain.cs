@@ -87,7 +87,7 @@ namespace TordeRa.Hookup
         private ICommand _verInfo;
         public ICommand VerInfo => _verInfo
             ?? (_verInfo = new RelayCommand<MainWindow>(
-                param => MessageBox.Show(param, menuPart.VerInfo(), Resources.Menu_Help_About, MessageBoxButton.OK, MessageBoxImage.Information),
+                param => MessageBox.Show(param, menuPart.VerInfo(), Resources.MW_Title, MessageBoxButton.OK, MessageBoxImage.Information),
                 param => true));
 
         /// <summary>
