@@ -342,9 +342,9 @@ namespace TordeRa.Parts
                 }
                 catch (Exception ex)
                 {
-                    // If the Regex call fails, newText keeps its initial value and is still
-                    // assigned to the box below.
+                    // If the Regex call fails, the box keeps its text unchanged.
                     MessageBox.Show(ex.Message, "Regex - Replace", MessageBoxButton.OK, MessageBoxImage.Warning);
+                    newText = oldText;
                 }
             }
             #endregion

@@ -97,9 +97,7 @@ namespace TordeRa.Parts
             }
 
             //-- オープンするファイルのレコード番号
-            int xrec = TordeRaMain.Instance.FileItems.FindIndex(x => x.FPath.Contains(LVSelditem.FPath));
-            // FindIndex uses Contains, so it matches the first path that holds the selected path
-            // as a substring, not only an exact match.
+            int xrec = TordeRaMain.Instance.FileItems.FindIndex(x => x.FPath == LVSelditem.FPath);
             if (xrec == -1)
             {
                 _ = MessageBox.Show(Resources.MSGBox_NotExistFile,
@@ -227,6 +225,19 @@ namespace TordeRa.Parts
             // The BOM flag is reset first so only the "with BOM" choices turn it on.
             if (SAWin.IsCancel) return;
 
+            // A cancelled or failed Save As puts back the settings that plain Save uses.
+            int OldCPage = ENC_CPage;
+            bool OldBOM = IsBOM;
+            string OldCRLF = IsCRLF;
+            string OldPath = OpendFilePath;
+            void RestoreSettings()
+            {
+                ENC_CPage = OldCPage;
+                IsBOM = OldBOM;
+                IsCRLF = OldCRLF;
+                OpendFilePath = OldPath;
+            }
+
             //エンコードのコードページを取得する
             IsBOM = false;
             // The list order is UTF-8, UTF-8 BOM, UTF-16LE, UTF-16LE BOM, UTF-16BE, UTF-16BE BOM,
@@ -276,7 +287,11 @@ namespace TordeRa.Parts
             {
                 MessageBoxResult chkenc = MessageBox.Show("\"" + Encoding.GetEncoding(ENC_CPage).EncodingName + "\"\n" + Resources.MSGBox_Enc_LoseLetter, "Encoding - lose letter",
                     MessageBoxButton.OKCancel, MessageBoxImage.Exclamation);
-                if (chkenc == MessageBoxResult.Cancel) return;
+                if (chkenc == MessageBoxResult.Cancel)
+                {
+                    RestoreSettings();
+                    return;
+                }
             }
 
             //改行記号を取得する
@@ -319,6 +334,7 @@ namespace TordeRa.Parts
             {
                 _ = MessageBox.Show(e1.Message, "SaveAs - FileInfo",
                 MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                RestoreSettings();
                 return;
             }
 
@@ -343,26 +359,36 @@ namespace TordeRa.Parts
                 string SaveFilePath = IsUNCremove ? @"\\?\" + saveDialog.FileName : saveDialog.FileName;
 
                 //--- ファイル保存処理を実行する
-                await Task.Run(() =>
+                bool saved = await Task.Run(() =>
                 {
-                    SaveFile(SaveFilePath, SaveText);
+                    return SaveFile(SaveFilePath, SaveText);
                 });
+                if (!saved)
+                {
+                    RestoreSettings();
+                    return;
+                }
 
                 // This status text leaves out the BOM and attribute tags that OpenEditorWindow
                 // shows.
                 EdtrWnd.TBItem5.Text = "[" + IsCRLF + "] [" + Encoding.GetEncoding(ENC_CPage).EncodingName + "]";
 
                 //--- 保存したファイルの情報を更新する
-                var idx = TordeRaMain.Instance.FileItems.FindIndex(x => x.FPath.Contains(saveDialog.FileName));
+                var idx = TordeRaMain.Instance.FileItems.FindIndex(x => x.FPath == SaveFilePath || x.FPath == saveDialog.FileName);
                 if (idx > -1)
                 {
                     TordeRaMain.Instance.FileItems[idx].FCheck = false;//ファイルチェックを外す
                     TordeRaMain.Instance.FileItems[idx].FEnc = ENC_CPage;
+                    TordeRaMain.Instance.FileItems[idx].BOM = IsBOM;
                     TordeRaMain.Instance.FileItems[idx].FCRLF = IsCRLF;
                 }
 
                 OpendFilePath = SaveFilePath;
                 EditorWindowMain.HadSaved = false;
+            }
+            else
+            {
+                RestoreSettings();
             }
         }
 
@@ -380,9 +406,8 @@ namespace TordeRa.Parts
             {
                 MessageBox.Show(Resources.MSGBox_Save_FileNameMsg1 + "\n\"" + SavedFilePath + "\"",
                    "File Save", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                // Each failed check falls back to Save As without awaiting it, so this method
-                // returns before Save As has finished.
-                EditedFileSaveAs(SaveText, EdtrWnd);
+                // Each failed check falls back to Save As and waits for it to finish.
+                await EditedFileSaveAs(SaveText, EdtrWnd);
                 return;
             }
             // The file is known to exist at this point, so the repeated File.Exists checks are not
@@ -392,7 +417,7 @@ namespace TordeRa.Parts
             {
                 MessageBox.Show(Resources.MSGBox_Save_FileNameMsg2,
                   "File Save - Text Write", MessageBoxButton.OK, MessageBoxImage.Asterisk);
-                EditedFileSaveAs(SaveText, EdtrWnd);
+                await EditedFileSaveAs(SaveText, EdtrWnd);
                 return;
             }
             if (File.Exists(SavedFilePath) &&
@@ -400,7 +425,7 @@ namespace TordeRa.Parts
             {
                 MessageBox.Show(Resources.MSGBox_Save_FileNameMsg3,
                   "File Save - Text Write", MessageBoxButton.OK, MessageBoxImage.Asterisk);
-                EditedFileSaveAs(SaveText, EdtrWnd);
+                await EditedFileSaveAs(SaveText, EdtrWnd);
                 return;
             }
 
@@ -417,15 +442,16 @@ namespace TordeRa.Parts
             }
 
             //--- ファイル保存処理を実行する
-            await Task.Run(() =>
+            bool saved = await Task.Run(() =>
             {
                 // Saving reuses the encoding, BOM and line ending taken from the file when it was
                 // opened or last saved as.
-                SaveFile(SavedFilePath, SaveText);
+                return SaveFile(SavedFilePath, SaveText);
             });
+            if (!saved) return;
 
             //--- 保存したファイルの情報を更新する
-            var idx = TordeRaMain.Instance.FileItems.FindIndex(x => x.FPath.Contains(SavedFilePath));
+            var idx = TordeRaMain.Instance.FileItems.FindIndex(x => x.FPath == SavedFilePath);
             if (idx > -1)
             {
                 TordeRaMain.Instance.FileItems[idx].FCheck = false;//ファイルチェックを外す
@@ -438,7 +464,7 @@ namespace TordeRa.Parts
         /// </summary>
         /// <param name="SFPath"></param>
         /// <param name="SaveText"></param>
-        void SaveFile(string SFPath, string SaveText)
+        bool SaveFile(string SFPath, string SaveText)
         {
             //----------------------------------------------
             // 改行記号を設定
@@ -465,7 +491,7 @@ namespace TordeRa.Parts
                 MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 // After a failed write, the title and modified flag stay as they were, so the text
                 // still counts as unsaved.
-                return;
+                return false;
             }
 
             // TextBox.Textの文字数の取得
@@ -480,6 +506,7 @@ namespace TordeRa.Parts
 
             EditorWindowMain.EditorWindowTitle = Resources.EdtrWnd_Title + " | " + SFPath + "(" + TBxTextSize + ")";
             EditorWindowMain.HadTextModified = false;
+            return true;
         }
 
         /// <summary>
@@ -556,9 +583,8 @@ namespace TordeRa.Parts
                             StrAttr = TordeRaMain.Instance.FileItems[i].FName;
                         }
 
-                        // Fields are joined with commas and no quoting, so a comma in a name or
-                        // path adds an extra column.
-                        ShowText[i] = StrAttr + "," + TordeRaMain.Instance.FileItems[i].FPath + "," + FEncType + "," + TordeRaMain.Instance.FileItems[i].FCRLF;
+                        // The name and path are quoted, so a comma in them stays in its column.
+                        ShowText[i] = "\"" + StrAttr + "\",\"" + TordeRaMain.Instance.FileItems[i].FPath + "\"," + FEncType + "," + TordeRaMain.Instance.FileItems[i].FCRLF;
                     }
                 }
                 catch (Exception e1)
@@ -598,8 +624,8 @@ namespace TordeRa.Parts
                     for (int i = 0; i < Data.Count; i++)
                     {
                         // Each entry has its leading '\' and '?' characters removed so the export
-                        // shows plain paths.
-                        ShowText[i] = Data[i].TrimStart('\\', '\\', '?', '\\');
+                        // shows plain paths, quoted so a comma in them stays in the one column.
+                        ShowText[i] = "\"" + Data[i].TrimStart('\\', '\\', '?', '\\') + "\"";
                     }
                 }
                 catch (Exception e1)
