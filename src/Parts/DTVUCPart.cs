@@ -8,8 +8,8 @@ namespace TordeRa.Parts
     {
         /// <summary>
         /// Items without a generated container are skipped. When a child's containers are not
-        /// generated yet, the recursion waits for StatusChanged. That handler stays attached and
-        /// runs again on later generations.
+        /// generated yet, the recursion waits for StatusChanged. That handler detaches itself once
+        /// the containers are generated.
         /// </summary>
         public void ExpandTreeAll(ItemsControl parent, bool isExpanded)
         {
@@ -26,13 +26,16 @@ namespace TordeRa.Parts
                         }
                         else
                         {
-                            child.ItemContainerGenerator.StatusChanged += delegate
+                            System.EventHandler handler = null;
+                            handler = delegate
                             {
                                 if (child.ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated)
                                 {
+                                    child.ItemContainerGenerator.StatusChanged -= handler;
                                     ExpandTreeAll(child, isExpanded);
                                 }
                             };
+                            child.ItemContainerGenerator.StatusChanged += handler;
                         }
                     }
                 }

@@ -44,13 +44,16 @@ namespace TordeRa.Parts
                 _ = MessageBox.Show("[" + Str + "]\n" + Resources.MSGBox_DirNon,
                 "Directory - Exists", MessageBoxButton.OK, MessageBoxImage.Exclamation);
 
-                // TRVItem.Parent is cast with "as" and used without a null check, so the selected
-                // item is expected to have a TreeViewItem parent.
+                // A top-level item's parent is the TreeView itself, so the "as" cast gives null
+                // and there is no parent item to collapse.
                 if (TordeRaMain.Instance.TRVItem != null)
                 {
                     var parentContainer = TordeRaMain.Instance.TRVItem.Parent as TreeViewItem;
-                    parentContainer.IsExpanded = false;
-                    parentContainer.IsSelected = false;
+                    if (parentContainer != null)
+                    {
+                        parentContainer.IsExpanded = false;
+                        parentContainer.IsSelected = false;
+                    }
                     TordeRaMain.Instance.TRVItem = null;
                 }
                 TordeRaMain.Instance.SelItemDir = null;

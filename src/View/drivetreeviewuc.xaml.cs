@@ -113,8 +113,9 @@ namespace TordeRa.View
             if (item.Tag is DirectoryInfo)
                 root = item.Tag as DirectoryInfo;
             // Paths longer than 247 characters get the \\?\ prefix so they are opened in the
-            // extended-length form rather than failing on the usual path limit.
-            if (root.FullName.Length > 247)
+            // extended-length form rather than failing on the usual path limit. Folders listed under
+            // such a path already carry the prefix, so it is not added twice.
+            if (root.FullName.Length > 247 && !root.FullName.StartsWith(@"\\?\"))
                 root = new DirectoryInfo(@"\\?\" + root.FullName);
 
             // Any exception stops the listing, keeps the subfolders already added and shows a
@@ -125,7 +126,7 @@ namespace TordeRa.View
                 foreach (DirectoryInfo info1 in root.GetDirectories())
                 {
                     FileAttributes attrib;
-                    if (info1.FullName.Length > 247)
+                    if (info1.FullName.Length > 247 && !info1.FullName.StartsWith(@"\\?\"))
                     {
                         attrib = File.GetAttributes(@"\\?\" + info1.FullName);
                     }
@@ -191,9 +192,9 @@ namespace TordeRa.View
             if (item.Parent.GetType().Equals(typeof(TreeViewItem)))
             {
                 TreeViewItem parent = (TreeViewItem)item.Parent;
-                // The parent path and Tag text are joined with a backslash and a doubled backslash
-                // collapses to one, e.g. "C:\" and "a" give "C:\a".
-                path = (GetCurrentPath(parent) + "\\" + path).Replace("\\\\", "\\");
+                // The parent path, without its trailing backslash, and Tag text are joined with
+                // one backslash, e.g. "C:\" and "a" give "C:\a"; a share's leading "\\" stays.
+                path = GetCurrentPath(parent).TrimEnd('\\') + "\\" + path;
             }
             return path;
         }
