@@ -151,6 +151,8 @@ namespace TordeRa.Parts
           catch (Exception ex)
           {
             MessageBox.Show(ex.Message, "Replace - Read Text", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+            // A file that cannot be read is left as it is and stays in the list.
+            return;
           }
           // This is skipped in regex mode, so a pattern sees the file's real line endings. The
           // regex result is brought to LF afterwards so the per-file ending can be restored the
