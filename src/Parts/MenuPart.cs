@@ -359,10 +359,7 @@ namespace TordeRa.Parts
                 string SaveFilePath = IsUNCremove ? @"\\?\" + saveDialog.FileName : saveDialog.FileName;
 
                 //--- ファイル保存処理を実行する
-                bool saved = await Task.Run(() =>
-                {
-                    return SaveFile(SaveFilePath, SaveText);
-                });
+                bool saved = await Task.Run(() => SaveFile(SaveFilePath, SaveText));
                 if (!saved)
                 {
                     RestoreSettings();
