@@ -22,15 +22,14 @@ namespace TordeRa.Parts
     /// </summary>
     public async void FileReplaceStart(ProgressWindow Pwnd)
     {
-      MainWindow mainWindow = (MainWindow) Application.Current.MainWindow;
       ProgWindowMain.Instance.PrgWndTitle = TordeRa.Properties.Resources.PrgW_Rep_Title;
       ProgWindowMain.Instance.TBlock1 = TordeRa.Properties.Resources.PrgW_Rep_Txt1;
       ProgWindowMain.Instance.TBlock2 = TordeRa.Properties.Resources.PrgW_Rep_Txt2;
       ProgWindowMain.Instance.ProgressAnim = true;
       TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Indeterminate;
-      ReplacePart.HadCancel = false;
-      await Task.Run(() => this.ReplaceFiles(Pwnd));
-      ((System.Windows.Window) Pwnd).Close();
+      HadCancel = false;
+      await Task.Run(() => ReplaceFiles(Pwnd));
+      Pwnd.Close();
       TordeRaMain.Instance.IsRepGridEnabled = TordeRaMain.Instance.FileItems.Count > 0;
     }
 
@@ -39,14 +38,14 @@ namespace TordeRa.Parts
     /// </summary>
     public void CancelTS()
     {
-      ReplacePart.HadCancel = true;
+      HadCancel = true;
       ProgWindowMain.Instance.ProgressBar1 = 0;
       TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.None;
     }
 
     private void ReplaceFiles(ProgressWindow PrgWnd)
     {
-      ReplacePart.HadCancel = false;
+      HadCancel = false;
       string SearchWord = TordeRaMain.Instance.HasRepSearchWord;
       string ReplaceWord = TordeRaMain.Instance.SelItemRepWord;
       // Plain-text mode turns every CRLF and lone CR into LF in the search and replace words. File
@@ -62,14 +61,14 @@ namespace TordeRa.Parts
         ReplaceWord = ReplaceWord.Replace("\r", "\n");
       // A single folder per run, named with a 14-digit timestamp, receives every backup made in
       // this run.
-      string BcupDir = Path.Combine(TordeRaMain.Instance.CurDir, string.Format("Backup\\{0:yyyyMMddHHmmss}", (object) DateTime.Now));
+      string BcupDir = Path.Combine(TordeRaMain.Instance.CurDir, string.Format("Backup\\{0:yyyyMMddHHmmss}", DateTime.Now));
       ProgWindowMain.Instance.ProgressAnim = false;
       TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Normal;
-      PrgWnd.Dispatcher.Invoke((Action) (() => PrgWnd.button1.Focus()));
-      List<FileItem> files = new List<FileItem>((IEnumerable<FileItem>) TordeRaMain.Instance.FileItems);
+      PrgWnd.Dispatcher.Invoke(() => PrgWnd.button1.Focus());
+      List<FileItem> files = new List<FileItem>(TordeRaMain.Instance.FileItems);
       int FsCount = files.Count;
       int FCnt = 0;
-      Parallel.ForEach<FileItem>((IEnumerable<FileItem>) files, item =>
+      Parallel.ForEach<FileItem>(files, item =>
       {
         // The lock covers the whole per-file body, so files are processed one at a time even
         // inside Parallel.ForEach, and FCnt, HadCancel and the shared lists are only touched by
@@ -79,9 +78,8 @@ namespace TordeRa.Parts
           // The counter advances before the cancel and FCheck checks. A skipped file's early
           // return also skips the progress update and the removal at the end, so skipped and
           // unchecked files stay in FileItems.
-          int cp = FCnt;
-          FCnt = cp + 1;
-          if (ReplacePart.HadCancel)
+          FCnt++;
+          if (HadCancel)
             return;
           if (!item.FCheck)
             return;
@@ -89,21 +87,15 @@ namespace TordeRa.Parts
           // A leading \\?\ prefix is trimmed from the root so the text replacement below can find
           // it in plain file paths.
           if (TordeRaMain.Instance.HasRepItemDir.StartsWith("\\\\?\\", StringComparison.Ordinal))
-            TordeRaMain.Instance.HasRepItemDir = TordeRaMain.Instance.HasRepItemDir.TrimStart(new char[4]
-            {
-              '\\',
-              '\\',
-              '?',
-              '\\'
-            });
+            TordeRaMain.Instance.HasRepItemDir = TordeRaMain.Instance.HasRepItemDir.TrimStart('\\', '\\', '?', '\\');
           if (TordeRaMain.Instance.HasRepBackup)
           {
-            string directoryName1;
+            string backupFileDir;
             try
             {
               // The backup path mirrors the file's path with the root folder text swapped for the
               // backup folder, which keeps subfolders intact.
-              directoryName1 = Path.GetDirectoryName(path.Replace(TordeRaMain.Instance.HasRepItemDir, BcupDir));
+              backupFileDir = Path.GetDirectoryName(path.Replace(TordeRaMain.Instance.HasRepItemDir, BcupDir));
             }
             catch (Exception ex)
             {
@@ -111,21 +103,21 @@ namespace TordeRa.Parts
               TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Error;
               MessageBox.Show(ex.Message, "Backup - Get Directory", MessageBoxButton.OK, MessageBoxImage.Exclamation);
               TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Normal;
-              ReplacePart.HadCancel = true;
+              HadCancel = true;
               return;
             }
-            if (!Directory.Exists(directoryName1))
+            if (!Directory.Exists(backupFileDir))
             {
               try
               {
-                Directory.CreateDirectory(directoryName1);
+                Directory.CreateDirectory(backupFileDir);
               }
               catch (Exception ex)
               {
                 TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Error;
                 MessageBox.Show(ex.Message, "Backup - CreateDirectory", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Normal;
-                ReplacePart.HadCancel = true;
+                HadCancel = true;
                 return;
               }
             }
@@ -138,12 +130,12 @@ namespace TordeRa.Parts
               TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Error;
               MessageBox.Show(ex.Message, "Copy for Backup", MessageBoxButton.OK, MessageBoxImage.Exclamation);
               TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Normal;
-              ReplacePart.HadCancel = true;
+              HadCancel = true;
               return;
             }
           }
           string contents = "";
-          string str1 = "";
+          string newText = "";
           try
           {
             contents = File.ReadAllText(item.FPath, Encoding.GetEncoding(item.FEnc));
@@ -166,23 +158,23 @@ namespace TordeRa.Parts
             try
             {
               // Regex errors, such as a bad pattern, cancel the run for all remaining files.
-              str1 = Regex.Replace(contents, SearchWord ?? "", ReplaceWord ?? "", TordeRaMain.Instance.HasRepIgnoreCase ? RegexOptions.None : RegexOptions.IgnoreCase);
+              newText = Regex.Replace(contents, SearchWord ?? "", ReplaceWord ?? "", TordeRaMain.Instance.HasRepIgnoreCase ? RegexOptions.None : RegexOptions.IgnoreCase);
             }
             catch (Exception ex)
             {
               TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Error;
               MessageBox.Show(ex.Message, "Replace - Regex", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-              ReplacePart.HadCancel = true;
+              HadCancel = true;
               return;
             }
-            if (str1.Contains("\r\n"))
-              str1 = str1.Replace("\r\n", "\n");
-            if (str1.Contains("\r"))
-              str1 = str1.Replace("\r", "\n");
+            if (newText.Contains("\r\n"))
+              newText = newText.Replace("\r\n", "\n");
+            if (newText.Contains("\r"))
+              newText = newText.Replace("\r", "\n");
           }
           else if (TordeRaMain.Instance.HasRepIgnoreCase)
           {
-            str1 = contents.Replace(SearchWord, ReplaceWord);
+            newText = contents.Replace(SearchWord, ReplaceWord);
           }
           else
           {
@@ -190,28 +182,28 @@ namespace TordeRa.Parts
             // between hits and stepping past each match by the search word's length.
             StringBuilder stringBuilder = new StringBuilder();
             StringComparison comparisonType = StringComparison.CurrentCultureIgnoreCase;
-            int startIndex1 = 0;
+            int startIndex = 0;
             int index = contents.IndexOf(SearchWord, comparisonType);
             try
             {
               while (index != -1)
               {
-                stringBuilder.Append(contents.Substring(startIndex1, index - startIndex1));
+                stringBuilder.Append(contents.Substring(startIndex, index - startIndex));
                 stringBuilder.Append(ReplaceWord);
                 index += SearchWord.Length;
-                startIndex1 = index;
+                startIndex = index;
                 index = contents.IndexOf(SearchWord, index, comparisonType);
               }
-              stringBuilder.Append(contents.Substring(startIndex1));
+              stringBuilder.Append(contents.Substring(startIndex));
             }
             catch (Exception ex)
             {
               TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Error;
               MessageBox.Show(ex.Message, "Replace - String", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-              ReplacePart.HadCancel = true;
+              HadCancel = true;
               return;
             }
-            str1 = stringBuilder.ToString();
+            newText = stringBuilder.ToString();
           }
           int fenc = item.FEnc;
           bool fbom = item.BOM;
@@ -219,43 +211,42 @@ namespace TordeRa.Parts
           // GetEncoding for 1200, 1201 and 65001 writes a byte-order mark. Files recorded without
           // one get a no-BOM encoding of the same kind, so the mark is neither added nor dropped.
           if (fenc == 1200 && !fbom)
-            encoding = (Encoding) new UnicodeEncoding(false, false);
+            encoding = new UnicodeEncoding(false, false);
           if (fenc == 1201 && !fbom)
-            encoding = (Encoding) new UnicodeEncoding(true, false);
+            encoding = new UnicodeEncoding(true, false);
           if (fenc == 65001 && !fbom)
-            encoding = (Encoding) new UTF8Encoding(false);
+            encoding = new UTF8Encoding(false);
           // The file's recorded ending is put back. CR or CRLF replaces each LF, and any other
           // value leaves LF as it is.
           if (item.FCRLF == "CR")
-            str1 = str1.Replace("\n", "\r");
+            newText = newText.Replace("\n", "\r");
           if (item.FCRLF == "CRLF")
-            str1 = str1.Replace("\n", "\r\n");
+            newText = newText.Replace("\n", "\r\n");
           try
           {
-            File.WriteAllText(path, str1, encoding);
+            File.WriteAllText(path, newText, encoding);
           }
           catch (Exception ex)
           {
             TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.Error;
             // A save failure lets the user choose whether to go on with the remaining files.
             if (MessageBox.Show(ex.Message + "\n" + P.Resources.MSGBox_IsContinueReplace, "Replace - File Save", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.No)
-              ReplacePart.HadCancel = true;
+              HadCancel = true;
             return;
           }
           // Integer percent, for example 3 of 8 gives 300/8 = 37, then 37*100/100 = 37. The taskbar
           // value needs 0..1, so 3700/10000.0 = 0.37.
           ProgWindowMain.Instance.ProgressBar1 = FCnt * 100 / FsCount * 100 / 100;
           TordeRaMain.Instance.TbarItemInfo_Value = FCnt * 100 / FsCount * 100 / 10000.0;
-          string str2 = P.Resources.PrgW_Rep_Txt1 + " [ " + FCnt.ToString() + " / " + FsCount.ToString() + " ](" + (FCnt * 100 / files.Count * 100 / 100).ToString() + "%)";
-          ProgWindowMain.Instance.TBlock1 = str2;
+          ProgWindowMain.Instance.TBlock1 = P.Resources.PrgW_Rep_Txt1 + " [ " + FCnt.ToString() + " / " + FsCount.ToString() + " ](" + (FCnt * 100 / files.Count * 100 / 100).ToString() + "%)";
           ProgWindowMain.Instance.TBlock2 = P.Resources.PrgW_Rep_Txt2 + " " + item.FName;
           // A processed file is removed from the list, so only untouched files remain afterwards.
-          TordeRaMain.Instance.FileItems.RemoveAt(TordeRaMain.Instance.FileItems.FindIndex((Predicate<FileItem>) (x => x.Equals((object) item))));
+          TordeRaMain.Instance.FileItems.RemoveAt(TordeRaMain.Instance.FileItems.FindIndex(x => x.Equals(item)));
         }
       });
       ProgWindowMain.Instance.ProgressBar1 = 0;
       TordeRaMain.Instance.TbarItemInfo_ProgressState = System.Windows.Shell.TaskbarItemProgressState.None;
-      TordeRaMain.Instance.GB_HeaderLavel_LVCount = string.Format(P.Resources.RLVUC_GB_HeaderLavel2, (object) TordeRaMain.Instance.FileItems.Count);
+      TordeRaMain.Instance.GB_HeaderLavel_LVCount = string.Format(P.Resources.RLVUC_GB_HeaderLavel2, TordeRaMain.Instance.FileItems.Count);
     }
   }
 }
