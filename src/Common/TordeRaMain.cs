@@ -42,8 +42,8 @@ namespace TordeRa.Common
         public bool HasRepRegex;
         public bool HasRepIgnoreCase;
         public bool HasRepBackup;
-        public string HasRepItemDir;
-        public string HasRepSearchWord;
+        public string RepItemDir;
+        public string RepSearchWord;
         private string _selItemRepWord;
         #endregion
 

@@ -151,8 +151,8 @@ namespace TordeRa.Hookup
                     // replace acts on.
                     TordeRaMain.Instance.HasRepRegex = TordeRaMain.Instance.HasRegex;
                     TordeRaMain.Instance.HasRepIgnoreCase = TordeRaMain.Instance.HasIgnoreCase;
-                    TordeRaMain.Instance.HasRepItemDir = TordeRaMain.Instance.SelItemDir;
-                    TordeRaMain.Instance.HasRepSearchWord = TordeRaMain.Instance.SelItemSrcWord;
+                    TordeRaMain.Instance.RepItemDir = TordeRaMain.Instance.SelItemDir;
+                    TordeRaMain.Instance.RepSearchWord = TordeRaMain.Instance.SelItemSrcWord;
 
                     var _dialog = new ProgressWindow
                     {

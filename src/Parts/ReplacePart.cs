@@ -46,7 +46,7 @@ namespace TordeRa.Parts
     private void ReplaceFiles(ProgressWindow PrgWnd)
     {
       HadCancel = false;
-      string SearchWord = TordeRaMain.Instance.HasRepSearchWord;
+      string SearchWord = TordeRaMain.Instance.RepSearchWord;
       string ReplaceWord = TordeRaMain.Instance.SelItemRepWord;
       // Plain-text mode turns every CRLF and lone CR into LF in the search and replace words. File
       // contents get the same treatment below, so a multi-line search matches whatever line
@@ -86,8 +86,8 @@ namespace TordeRa.Parts
           string path = item.FPath;
           // A leading \\?\ prefix is trimmed from the root so the text replacement below can find
           // it in plain file paths.
-          if (TordeRaMain.Instance.HasRepItemDir.StartsWith("\\\\?\\", StringComparison.Ordinal))
-            TordeRaMain.Instance.HasRepItemDir = TordeRaMain.Instance.HasRepItemDir.TrimStart('\\', '\\', '?', '\\');
+          if (TordeRaMain.Instance.RepItemDir.StartsWith("\\\\?\\", StringComparison.Ordinal))
+            TordeRaMain.Instance.RepItemDir = TordeRaMain.Instance.RepItemDir.TrimStart('\\', '\\', '?', '\\');
           if (TordeRaMain.Instance.HasRepBackup)
           {
             string backupFileDir;
@@ -95,7 +95,7 @@ namespace TordeRa.Parts
             {
               // The backup path mirrors the file's path with the root folder text swapped for the
               // backup folder, which keeps subfolders intact.
-              backupFileDir = Path.GetDirectoryName(path.Replace(TordeRaMain.Instance.HasRepItemDir, BcupDir));
+              backupFileDir = Path.GetDirectoryName(path.Replace(TordeRaMain.Instance.RepItemDir, BcupDir));
             }
             catch (Exception ex)
             {
@@ -123,7 +123,7 @@ namespace TordeRa.Parts
             }
             try
             {
-              File.Copy(path, path.Replace(TordeRaMain.Instance.HasRepItemDir, BcupDir));
+              File.Copy(path, path.Replace(TordeRaMain.Instance.RepItemDir, BcupDir));
             }
             catch (Exception ex)
             {
