@@ -172,10 +172,10 @@ namespace TordeRa.Hookup
                         // when EBoxWnd_Set is true; otherwise its defaults apply.
                         if (TordeRaMain.Instance.EBoxWnd_Set)
                         {
-                            editWindow.Width = (double)TordeRaMain.Instance.EBoxWnd_Width;
-                            editWindow.Height = (double)TordeRaMain.Instance.EBoxWnd_Height;
-                            editWindow.Top = (double)TordeRaMain.Instance.EBoxWnd_Top;
-                            editWindow.Left = (double)TordeRaMain.Instance.EBoxWnd_Left;
+                            editWindow.Width = TordeRaMain.Instance.EBoxWnd_Width;
+                            editWindow.Height = TordeRaMain.Instance.EBoxWnd_Height;
+                            editWindow.Top = TordeRaMain.Instance.EBoxWnd_Top;
+                            editWindow.Left = TordeRaMain.Instance.EBoxWnd_Left;
                             editWindow.WindowState = TordeRaMain.Instance.EBoxWnd_State;
                         }
                         // The dialog starts from the search box's current text, while the replace
@@ -202,10 +202,10 @@ namespace TordeRa.Hookup
                         editWindow.Owner = param;
                         if (TordeRaMain.Instance.EBoxWnd_Set)
                         {
-                            editWindow.Width = (double)TordeRaMain.Instance.EBoxWnd_Width;
-                            editWindow.Height = (double)TordeRaMain.Instance.EBoxWnd_Height;
-                            editWindow.Top = (double)TordeRaMain.Instance.EBoxWnd_Top;
-                            editWindow.Left = (double)TordeRaMain.Instance.EBoxWnd_Left;
+                            editWindow.Width = TordeRaMain.Instance.EBoxWnd_Width;
+                            editWindow.Height = TordeRaMain.Instance.EBoxWnd_Height;
+                            editWindow.Top = TordeRaMain.Instance.EBoxWnd_Top;
+                            editWindow.Left = TordeRaMain.Instance.EBoxWnd_Left;
                             editWindow.WindowState = TordeRaMain.Instance.EBoxWnd_State;
                         }
                         editWindow.EW1TBox.Text = TordeRaMain.Instance.EW_RepWord;
