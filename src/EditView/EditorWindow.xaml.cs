@@ -22,7 +22,7 @@ namespace TordeRa.EditView
             DataContext = editorWindowMain = new EditorWindowMain();
 
             EdtrWndSttUp();
-            Closing += MWindow_Closing;
+            Closing += EdtrWindow_Closing;
         }
         private void EdtrWndSttUp()
         {
@@ -84,12 +84,12 @@ namespace TordeRa.EditView
 
             var _textCount = textBox.Text.Length;
 
-            var _textCol = string.Format("{0} / {1}{2}", (_lineIndex + 1), _lineCount, Properties.Resources.EdtrWnd_SB_Column);
-            var _textRow = string.Format("{0} / {1}{2}", _column, _lineLength, Properties.Resources.EdtrWnd_SB_Row);
+            var _textLine = string.Format("{0} / {1}{2}", (_lineIndex + 1), _lineCount, Properties.Resources.EdtrWnd_SB_Column);
+            var _textColumn = string.Format("{0} / {1}{2}", _column, _lineLength, Properties.Resources.EdtrWnd_SB_Row);
             var _textCnt = string.Format("{0} / {1}{2}", _caretIndex, _textCount, Properties.Resources.EdtrWnd_SB_StrCount);
 
-            TBItem1.Text = _textCol;
-            TBItem2.Text = _textRow;
+            TBItem1.Text = _textLine;
+            TBItem2.Text = _textColumn;
             TBItem3.Text = _textCnt;
         }
         private void EdtrTBox1_GotFocus(object sender, RoutedEventArgs e)
@@ -111,7 +111,7 @@ namespace TordeRa.EditView
             });
         }
 
-        private void MWindow_Closing(object sender, CancelEventArgs e)
+        private void EdtrWindow_Closing(object sender, CancelEventArgs e)
         {
             // Answering No to the modified-text prompt cancels the close and returns focus to the
             // editor, leaving the state and the saved window bounds untouched.
