@@ -25,7 +25,7 @@ namespace TordeRa.Parts
         // ファイルが開いている場合のパス情報
         static string OpendFilePath = "";
         // Win/Linuxの改行記号情報
-        static string IsCRLF = "";
+        static string StrCRLF = "";
         // エンコードのコードページ情報 (初期値=UTF-8)
         static int ENC_CPage = 65001;
         // BOM情報
@@ -109,7 +109,7 @@ namespace TordeRa.Parts
             // into the later Save and Save As calls, so they must be set before the editor is
             // shown.
             OpendFilePath = TordeRaMain.Instance.FileItems[xrec].FPath;
-            IsCRLF = TordeRaMain.Instance.FileItems[xrec].FCRLF;
+            StrCRLF = TordeRaMain.Instance.FileItems[xrec].FCRLF;
             ENC_CPage = TordeRaMain.Instance.FileItems[xrec].FEnc;
             IsBOM = TordeRaMain.Instance.FileItems[xrec].BOM;
             string StrBOM = IsBOM ? "/BOM" : "";
@@ -139,7 +139,7 @@ namespace TordeRa.Parts
 
             //MainWindow.xaml
             MainWindow WinMain = (MainWindow)Application.Current.MainWindow;
-            MWPart MWPart = new MWPart();
+            MWPart mWPart = new MWPart();
 
             EditorWindow EdtrWnd = new EditorWindow
             {
@@ -179,7 +179,7 @@ namespace TordeRa.Parts
             //--- ｴﾃﾞｨﾀｰｳｲﾝﾄﾞｳにﾌｧｲﾙの中身を表示する
             EditorWindowMain.EditorWindowTitle = Resources.EdtrWnd_Title + " | " + OpendFilePath + " (" + TBxTextSize + ")";
             EdtrWnd.EdtrTBox3.Text = EdtrText;
-            EdtrWnd.TBItem5.Text = "[" + IsCRLF + "] [" + Encoding.GetEncoding(ENC_CPage).EncodingName + StrBOM + "]" + StrAttr;
+            EdtrWnd.TBItem5.Text = "[" + StrCRLF + "] [" + Encoding.GetEncoding(ENC_CPage).EncodingName + StrBOM + "]" + StrAttr;
 
             EdtrWnd.EdtrTBox3.Focus();
             // The modified flag is cleared after the text is set, so loading the file does not
@@ -195,8 +195,8 @@ namespace TordeRa.Parts
 
             // The history lists are updated only after the editor returns, with the words that
             // were current when it opened.
-            MWPart.CBoxAddItem(TordeRaCfg.SearchWordsCollection, CurrentSearchWord);
-            MWPart.CBoxAddItem(TordeRaCfg.ReplaceWordsCollection, CurrentReplaceWord);
+            mWPart.CBoxAddItem(TordeRaCfg.SearchWordsCollection, CurrentSearchWord);
+            mWPart.CBoxAddItem(TordeRaCfg.ReplaceWordsCollection, CurrentReplaceWord);
 
             //検索と置き換えテキスト内コンボボックス選択処理
             TordeRaMain.Instance.SelItemSrcWord = CurrentSearchWord;
@@ -228,13 +228,13 @@ namespace TordeRa.Parts
             // A cancelled or failed Save As puts back the settings that plain Save uses.
             int OldCPage = ENC_CPage;
             bool OldBOM = IsBOM;
-            string OldCRLF = IsCRLF;
+            string OldCRLF = StrCRLF;
             string OldPath = OpendFilePath;
             void RestoreSettings()
             {
                 ENC_CPage = OldCPage;
                 IsBOM = OldBOM;
-                IsCRLF = OldCRLF;
+                StrCRLF = OldCRLF;
                 OpendFilePath = OldPath;
             }
 
@@ -298,16 +298,16 @@ namespace TordeRa.Parts
             switch (SAWin.LBox2.SelectedIndex)
             {
                 case 0:
-                    IsCRLF = "CRLF";
+                    StrCRLF = "CRLF";
                     break;
                 case 1:
-                    IsCRLF = "LF"; //Unix改行記号
+                    StrCRLF = "LF"; //Unix改行記号
                     break;
                 case 2:
-                    IsCRLF = "CR"; //Mac改行記号
+                    StrCRLF = "CR"; //Mac改行記号
                     break;
                 default:
-                    IsCRLF = "CRLF";
+                    StrCRLF = "CRLF";
                     break;
             }
 
@@ -368,7 +368,7 @@ namespace TordeRa.Parts
 
                 // This status text leaves out the BOM and attribute tags that OpenEditorWindow
                 // shows.
-                EdtrWnd.TBItem5.Text = "[" + IsCRLF + "] [" + Encoding.GetEncoding(ENC_CPage).EncodingName + "]";
+                EdtrWnd.TBItem5.Text = "[" + StrCRLF + "] [" + Encoding.GetEncoding(ENC_CPage).EncodingName + "]";
 
                 //--- 保存したファイルの情報を更新する
                 var idx = TordeRaMain.Instance.FileItems.FindIndex(x => x.FPath == SaveFilePath || x.FPath == saveDialog.FileName);
@@ -377,7 +377,7 @@ namespace TordeRa.Parts
                     TordeRaMain.Instance.FileItems[idx].FCheck = false;//ファイルチェックを外す
                     TordeRaMain.Instance.FileItems[idx].FEnc = ENC_CPage;
                     TordeRaMain.Instance.FileItems[idx].BOM = IsBOM;
-                    TordeRaMain.Instance.FileItems[idx].FCRLF = IsCRLF;
+                    TordeRaMain.Instance.FileItems[idx].FCRLF = StrCRLF;
                 }
 
                 OpendFilePath = SaveFilePath;
@@ -466,21 +466,21 @@ namespace TordeRa.Parts
             //----------------------------------------------
             // 改行記号を設定
             //---------------------------------------------- 
-            if (IsCRLF == "LF") SaveText = SaveText.Replace("\r\n", "\n");
-            if (IsCRLF == "CR") SaveText = SaveText.Replace("\r\n", "\r");
+            if (StrCRLF == "LF") SaveText = SaveText.Replace("\r\n", "\n");
+            if (StrCRLF == "CR") SaveText = SaveText.Replace("\r\n", "\r");
 
             //----------------------------------------------
             // ファイルをエンコードのコードページ情報でセーブ
             //----------------------------------------------
-            Encoding SJISEnc = Encoding.GetEncoding(ENC_CPage);
+            Encoding SaveEnc = Encoding.GetEncoding(ENC_CPage);
 
             // BOM無しのUTF-16／UTF-8を有効にする
-            if (ENC_CPage == 1200 && !IsBOM) SJISEnc = new UnicodeEncoding(bigEndian: false, byteOrderMark: false);
-            if (ENC_CPage == 1201 && !IsBOM) SJISEnc = new UnicodeEncoding(bigEndian: true, byteOrderMark: false);
-            if (ENC_CPage == 65001 && !IsBOM) SJISEnc = new UTF8Encoding(false);//BOMなし
+            if (ENC_CPage == 1200 && !IsBOM) SaveEnc = new UnicodeEncoding(bigEndian: false, byteOrderMark: false);
+            if (ENC_CPage == 1201 && !IsBOM) SaveEnc = new UnicodeEncoding(bigEndian: true, byteOrderMark: false);
+            if (ENC_CPage == 65001 && !IsBOM) SaveEnc = new UTF8Encoding(false);//BOMなし
             try
             {
-                File.WriteAllText(SFPath, SaveText, SJISEnc);
+                File.WriteAllText(SFPath, SaveText, SaveEnc);
             }
             catch (Exception e1)
             {
