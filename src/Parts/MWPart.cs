@@ -58,7 +58,7 @@ namespace TordeRa.Parts
                 }
                 TordeRaMain.Instance.SelItemDir = null;
             }
-            HasDir();
+            RemoveMissingDirs();
         }
 
         /// <summary>
@@ -94,21 +94,21 @@ namespace TordeRa.Parts
                 TordeRaCfg.DirText = null;
                 retSet = false;
             }
-            HasDir();
+            RemoveMissingDirs();
             return retSet;
         }
 
         /// <summary>
-        /// HasDir
+        /// RemoveMissingDirs
         /// </summary>
-        void HasDir()
+        void RemoveMissingDirs()
         {
             // The list is copied before the loop because removing items from DirsCollection while
             // iterating over it would throw.
-            System.Collections.Generic.List<string> List3 = TordeRaCfg.DirsCollection.ToList<string>();
+            System.Collections.Generic.List<string> DirList = TordeRaCfg.DirsCollection.ToList<string>();
             try
             {
-                foreach (var SItem in List3)
+                foreach (var SItem in DirList)
                 {
                     if (!Directory.Exists(SItem))
                     {
