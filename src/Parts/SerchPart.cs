@@ -164,13 +164,13 @@ namespace TordeRa.Parts
             // The \\?\ prefix lifts the MAX_PATH limit for enumeration; the counting lists are
             // built from the prefixed path, and the prefix is stripped again for display.
             bool HasLP = Sdir.StartsWith(@"\\?\", StringComparison.Ordinal);
-            string sDir = !HasLP ? @"\\?\" + Sdir : Sdir ?? "";
+            string LPDir = !HasLP ? @"\\?\" + Sdir : Sdir ?? "";
             int cntTopDirs = 0;
             int cntAllDirs = 0;
 
             try {
                 TordeRaMain.Instance.DirTop = new List<string>();
-                foreach (string item in Directory.EnumerateDirectories(sDir, "*", SearchOption.TopDirectoryOnly)) {
+                foreach (string item in Directory.EnumerateDirectories(LPDir, "*", SearchOption.TopDirectoryOnly)) {
                     // TrimStart takes a character set, so it removes every leading '\' and '?';
                     // that strips \\?\ but also the leading \\ of a UNC path.
                     TordeRaMain.Instance.DirTop.Add(item.TrimStart('\\', '?', '\\'));
@@ -204,7 +204,7 @@ namespace TordeRa.Parts
 
             TordeRaMain.Instance.DirAll = new List<string>();
             if (TordeRaMain.Instance.HasSubDir) {
-                GetAllFoldersFromFolder(sDir, true);
+                GetAllFoldersFromFolder(LPDir, true);
                 cntAllDirs = TordeRaMain.Instance.DirAll.Count;
             }
 
@@ -212,7 +212,7 @@ namespace TordeRa.Parts
             int cntAFiles = 0;
             try {
                 TordeRaMain.Instance.FileTop = new List<string>();
-                foreach (string item in Directory.EnumerateFiles(sDir, "*")) {
+                foreach (string item in Directory.EnumerateFiles(LPDir, "*")) {
                     TordeRaMain.Instance.FileTop.Add(item);
                 }
 
@@ -493,8 +493,7 @@ namespace TordeRa.Parts
                                 c++;
                                 // Each search resumes one character after the last hit, so
                                 // overlapping matches count: "aa" in "aaa" gives 2.
-                                int index = i + 1;
-                                i = CmInfo.IndexOf(fText, SearchWord, index, tmpCmOpt);
+                                i = CmInfo.IndexOf(fText, SearchWord, i + 1, tmpCmOpt);
                             }
                         }
 
@@ -503,13 +502,12 @@ namespace TordeRa.Parts
 
                     // 指定文字列あり
                     if ( Cmatch > 0 ) {
-                        // True only when Archive is the sole attribute, so a file that also
-                        // carries Hidden or ReadOnly starts unchecked.
-                        var tmpCkbl = fa == FileAttributes.Archive;
                         try {
                             TordeRaMain.Instance.FileItems.Add(new FileItem {
                                 FIndex = 0,
-                                FCheck = tmpCkbl,
+                                // True only when Archive is the sole attribute, so a file
+                                // that also carries Hidden or ReadOnly starts unchecked.
+                                FCheck = fa == FileAttributes.Archive,
                                 FName = item.Name,
                                 FPath = item.FullName.Length > 263 & HasLP ? item.FullName : item.FullName.TrimStart('\\', '?', '\\'),
                                 FindWordCount = Cmatch,
@@ -561,7 +559,7 @@ namespace TordeRa.Parts
             // Starts at the largest int so that the first candidate always wins the first
             // comparison; an empty file therefore yields an empty string with UTF-8 as its
             // encoding.
-            int minDiff = int.MaxValue;
+            int minByteCount = int.MaxValue;
             string text = null;
             enc = null;
             byte[] buffer;
@@ -688,8 +686,8 @@ namespace TordeRa.Parts
                 Encoding encoding = CodePageToEncoding(codePage);
                 string str = encoding.GetString(buffer);
                 int byteCount = Encoding.UTF8.GetByteCount(str);
-                if (byteCount < minDiff) {
-                    minDiff = byteCount;
+                if (byteCount < minByteCount) {
+                    minByteCount = byteCount;
                     text = str;
                     enc = encoding;
                 }
