@@ -136,7 +136,7 @@ namespace TordeRa.Parts
                     // searches move forward.
                     ++editCaretIdx;
                 }
-                int caretIdx = 0;
+                int gotIdx = 0;
                 string srcStr = srcWord;
                 try
                 {
@@ -144,7 +144,7 @@ namespace TordeRa.Parts
                     var cmpOpt = (EdtrWnd.EdtrChkBox1.IsChecked == true)
                         ? CompareOptions.None : CompareOptions.IgnoreCase;
                     // 編集エリア内に 入力した文字列があるかどうか確認する
-                    caretIdx = CultureInfo.CurrentCulture.CompareInfo.IndexOf(srcText, srcStr, editCaretIdx, cmpOpt);
+                    gotIdx = CultureInfo.CurrentCulture.CompareInfo.IndexOf(srcText, srcStr, editCaretIdx, cmpOpt);
                 }
                 catch (Exception ex)
                 {
@@ -154,7 +154,7 @@ namespace TordeRa.Parts
                 try
                 {
                     // 編集エリア内に入力した文字列がなかった場合
-                    if (caretIdx < 0)
+                    if (gotIdx < 0)
                     {
                         // 検索文字列が 256文字を超える
                         if (srcStr.Length > 256)
@@ -176,7 +176,7 @@ namespace TordeRa.Parts
                     else
                     {
                         // 見つけた文字列を選択して
-                        EdtrWnd.EdtrTBox3.SelectionStart = caretIdx;
+                        EdtrWnd.EdtrTBox3.SelectionStart = gotIdx;
                         // The selection length is the search word's length, not the length of the
                         // text the culture comparison matched.
                         EdtrWnd.EdtrTBox3.SelectionLength = srcStr.Length;
