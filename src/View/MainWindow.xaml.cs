@@ -44,8 +44,8 @@ namespace TordeRa.View
             {
                 // With no per-user config file yet, Upgrade carries values over from an earlier
                 // version's user settings.
-                var exePath = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoaming).FilePath; 
-                if (!File.Exists(exePath)) { Properties.Settings.Default.Upgrade(); }
+                var userConfigPath = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoaming).FilePath; 
+                if (!File.Exists(userConfigPath)) { Properties.Settings.Default.Upgrade(); }
             }
             catch (Exception ex) { MessageBox.Show(ex.Message, "Upgrade Configuration", MessageBoxButton.OK, MessageBoxImage.Exclamation); }
 
@@ -76,8 +76,8 @@ namespace TordeRa.View
             {
                 try
                 {
-                    var s1 = new ResourceDictionary() { Source = new Uri("pack://application:,,,/UIUTL;component/UI/WindowStyle.xaml", UriKind.RelativeOrAbsolute) };
-                    Application.Current.Resources.MergedDictionaries.Add(s1);
+                    var wndStyle = new ResourceDictionary() { Source = new Uri("pack://application:,,,/UIUTL;component/UI/WindowStyle.xaml", UriKind.RelativeOrAbsolute) };
+                    Application.Current.Resources.MergedDictionaries.Add(wndStyle);
                     Style = Application.Current.FindResource("WndStyle") as Style;
                     MenuStyle.Visibility = Visibility.Visible;
                     SelectBrush.Current.ChangeStyleColor(TordeRaCfg.STYLE_COLOR);
