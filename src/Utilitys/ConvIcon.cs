@@ -13,7 +13,7 @@ namespace TordeRa.Utilitys
         public object Convert(object FFullPath, Type targetType, object parameter, System.Globalization.CultureInfo culture)
             => IconUtility2.FileAssociatedImage(FFullPath.ToString(), false, true);
 
-        public object ConvertBack(object Num, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
            => throw new NotSupportedException();
     }
 

@@ -62,7 +62,7 @@ namespace TordeRa.Utilitys
             switch (folder) { case KnownFolder.Downloads: folderId = FOLDERID_Downloads; break; case KnownFolder.Objects3D: folderId = FOLDERID_3D_Objects; break; default: folderId = FOLDERID_SkyDrive; break; }
             // The shell allocates the path string, so it is copied to a managed string first and
             // then freed with FreeCoTaskMem.
-            GetSPFolderNativeMethods.SHGetKnownFolderPath(ref folderId, 0, new System.IntPtr(), out var pToPath);
+            GetSPFolderNativeMethods.SHGetKnownFolderPath(ref folderId, 0, IntPtr.Zero, out var pToPath);
             var sPath = Marshal.PtrToStringUni(pToPath);
             Marshal.FreeCoTaskMem(pToPath);
             return sPath;
