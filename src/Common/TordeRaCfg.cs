@@ -18,7 +18,7 @@ namespace TordeRa.Common
         /// Each event-args object is built once and reused on every change; its name must match the
         /// property name exactly or bindings will not refresh.
         /// </summary>
-        private static readonly PropertyChangedEventArgs DirTextTextPropertyEventArgs = new PropertyChangedEventArgs("DirText");
+        private static readonly PropertyChangedEventArgs DirTextPropertyEventArgs = new PropertyChangedEventArgs("DirText");
         public static ObservableCollection<string> DirsCollection = new ObservableCollection<string>();
         public static string DirText
         {
@@ -29,7 +29,7 @@ namespace TordeRa.Common
                 // looping.
                 if (value == _dirText) return;
                 _dirText = value;
-                StaticPropertyChanged?.Invoke(null, DirTextTextPropertyEventArgs);
+                StaticPropertyChanged?.Invoke(null, DirTextPropertyEventArgs);
             }
         }
 
@@ -48,7 +48,7 @@ namespace TordeRa.Common
         }
 
         private static string _searchWord;
-        private static readonly PropertyChangedEventArgs SearchTextPropertyEventArgs = new PropertyChangedEventArgs("SearchWord");
+        private static readonly PropertyChangedEventArgs SearchWordPropertyEventArgs = new PropertyChangedEventArgs("SearchWord");
         public static ObservableCollection<string> SearchWordsCollection = new ObservableCollection<string>();
         public static string SearchWord
         {
@@ -57,7 +57,7 @@ namespace TordeRa.Common
             {
                 if (value == _searchWord) return;
                 _searchWord = value;
-                StaticPropertyChanged?.Invoke(null, SearchTextPropertyEventArgs);
+                StaticPropertyChanged?.Invoke(null, SearchWordPropertyEventArgs);
             }
         }
 
@@ -65,7 +65,7 @@ namespace TordeRa.Common
         /// Unlike the other texts this starts as empty rather than null.
         /// </summary>
         private static string _replaceWord = "";
-        private static readonly PropertyChangedEventArgs ReplaceTextPropertyEventArgs = new PropertyChangedEventArgs("ReplaceWord");
+        private static readonly PropertyChangedEventArgs ReplaceWordPropertyEventArgs = new PropertyChangedEventArgs("ReplaceWord");
         public static ObservableCollection<string> ReplaceWordsCollection = new ObservableCollection<string>();
         public static string ReplaceWord
         {
@@ -74,7 +74,7 @@ namespace TordeRa.Common
             {
                 if (value == _replaceWord) return;
                 _replaceWord = value;
-                StaticPropertyChanged?.Invoke(null, ReplaceTextPropertyEventArgs);
+                StaticPropertyChanged?.Invoke(null, ReplaceWordPropertyEventArgs);
             }
         }
 
