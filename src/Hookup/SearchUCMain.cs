@@ -73,7 +73,7 @@ namespace TordeRa.Hookup
             ?? (_searchStart = new RelayCommand<MainWindow>(
                 (param) =>
                 {
-                    var TmpXtsn = "";
+                    var TmpText = "";
                     // The combo is forced to index 0 when the typed text counts as a directory and
                     // to -1 otherwise; the -1 case ends the command before any search state is
                     // touched.
@@ -118,12 +118,12 @@ namespace TordeRa.Hookup
                     }
                     else
                     {
-                        TmpXtsn = TordeRaCfg.ExtsnText;
+                        TmpText = TordeRaCfg.ExtsnText;
                         mWPart.CBoxAddItem(TordeRaCfg.ExtsnsCollection, TordeRaCfg.ExtsnText);
-                        TordeRaMain.Instance.SelItemExtsn = TmpXtsn;
+                        TordeRaMain.Instance.SelItemExtsn = TmpText;
 
                     }
-                    // TmpXtsn is reused here for the search word; same pattern as the extension
+                    // TmpText is reused here for the search word; same pattern as the extension
                     // above.
                     if (TordeRaMain.Instance.SelItemSrcWord != TordeRaCfg.SearchWord)
                     {
@@ -132,10 +132,10 @@ namespace TordeRa.Hookup
                     }
                     else
                     {
-                        TmpXtsn = TordeRaCfg.SearchWord;
+                        TmpText = TordeRaCfg.SearchWord;
                         mWPart.CBoxAddItem(TordeRaCfg.SearchWordsCollection, TordeRaCfg.SearchWord);
 
-                        TordeRaMain.Instance.SelItemSrcWord = TmpXtsn;
+                        TordeRaMain.Instance.SelItemSrcWord = TmpText;
                     }
 
                     TordeRaMain.Instance.GB_HeaderLavel_LVCount = Properties.Resources.RLVUC_GB_HeaderLavel1;
