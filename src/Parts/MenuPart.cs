@@ -315,14 +315,14 @@ namespace TordeRa.Parts
             Microsoft.Win32.SaveFileDialog saveDialog = new Microsoft.Win32.SaveFileDialog();
 
             //ファイルのオープンダイアログで「Path is not of a legal form」を解決するための処理
-            bool IsUNCremove = false;
+            bool HasLP = false;
             if (OpendFilePath.StartsWith(@"\\?\"))
             {
                 // TrimStart takes a set of characters, so every leading '\' and '?' is removed,
                 // not only the exact "\\?\" prefix. The flag records that the prefix is put back
                 // on the chosen save path.
                 OpendFilePath = OpendFilePath.TrimStart('\\', '\\', '?', '\\');
-                IsUNCremove = true;
+                HasLP = true;
             }
 
             FileInfo fileinfo;
@@ -356,7 +356,7 @@ namespace TordeRa.Parts
             if (saveDialog.ShowDialog() == true)
             {
                 //ファイルのオープンダイアログで「Path is not of a legal form」を解決するための処理
-                string SaveFilePath = IsUNCremove ? @"\\?\" + saveDialog.FileName : saveDialog.FileName;
+                string SaveFilePath = HasLP ? @"\\?\" + saveDialog.FileName : saveDialog.FileName;
 
                 //--- ファイル保存処理を実行する
                 bool saved = await Task.Run(() => SaveFile(SaveFilePath, SaveText));

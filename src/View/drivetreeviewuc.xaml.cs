@@ -123,22 +123,22 @@ namespace TordeRa.View
             try
             {
                 // フォルダーToTreeView
-                foreach (DirectoryInfo info1 in root.GetDirectories())
+                foreach (DirectoryInfo subDir in root.GetDirectories())
                 {
                     FileAttributes attrib;
-                    if (info1.FullName.Length > 247 && !info1.FullName.StartsWith(@"\\?\"))
+                    if (subDir.FullName.Length > 247 && !subDir.FullName.StartsWith(@"\\?\"))
                     {
-                        attrib = File.GetAttributes(@"\\?\" + info1.FullName);
+                        attrib = File.GetAttributes(@"\\?\" + subDir.FullName);
                     }
                     else
                     {
-                        attrib = File.GetAttributes(info1.FullName);
+                        attrib = File.GetAttributes(subDir.FullName);
                     }
                     // Reparse points such as junctions and symbolic links are left out; following
                     // them could lead back into an ancestor and list the same folders again.
                     if ((attrib & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
                     {
-                        item.Items.Add(CreateTreeItem(info1, info1.FullName));
+                        item.Items.Add(CreateTreeItem(subDir, subDir.FullName));
                     }
                 }
             }

@@ -32,19 +32,19 @@ namespace TordeRa.View
             int curLineIndex = EW1TBox.GetLineIndexFromCharacterIndex(caretIndex);
             int curLineLength = EW1TBox.GetLineLength(curLineIndex);
             // 最終行の改行コードは1行捨てカウントしたほうがぴったり合う感じ。。。
-            string strTmp = EW1TBox.GetLineText(curLineIndex);
-            int strCnt = strTmp.Length;
+            string curLineText = EW1TBox.GetLineText(curLineIndex);
+            int strCnt = curLineText.Length;
             // The shown line length leaves out the line break: one character for \n or \r, two for
             // \r\n, so "abc\r\n" counts as 3.
             if (strCnt > 0)
             {
-                if (strTmp.Contains("\n") || strTmp.Contains("\r"))
+                if (curLineText.Contains("\n") || curLineText.Contains("\r"))
                 {
-                    strCnt = strTmp.Length - 1;
+                    strCnt = curLineText.Length - 1;
                 }
-                if (strTmp.Contains("\r\n"))
+                if (curLineText.Contains("\r\n"))
                 {
-                    strCnt = strTmp.Length - 2;
+                    strCnt = curLineText.Length - 2;
                 }
 
                 curLineLength = (strCnt < 0) ? 0 : strCnt;
